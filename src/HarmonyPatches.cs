@@ -67,7 +67,8 @@ namespace IsekaiLeveling.ChineseSimplified
                 {
                     // Before Label runs, the string sits on top of the stack with the Rect beneath
                     // it, so this call consumes the string and pushes the translated one back.
-                    yield return new CodeInstruction(OpCodes.Call, TranspilerHelper.TranslateMethod);
+                    // Branches that jumped to Label now land on this call, so every path translates.
+                    yield return new CodeInstruction(OpCodes.Call, TranspilerHelper.TranslateMethod).MoveLabelsFrom(i);
                 }
 
                 yield return i;

@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using HarmonyLib;
+using Verse;
 
 namespace IsekaiLeveling.ChineseSimplified
 {
@@ -169,10 +170,6 @@ namespace IsekaiLeveling.ChineseSimplified
                 .Replace("HP",             "生命值")
                 .Replace("→",              "→");
 
-            // 替换 Path 名
-            for (int i = 0; i < _pathEn.Length; i++)
-                result = result.Replace(_pathEn[i], _pathCn[i]);
-
             // 替换 "Allocate X nodes" 部分
             foreach (var path in _pathEn)
             {
@@ -181,6 +178,10 @@ namespace IsekaiLeveling.ChineseSimplified
                 if (idx >= 0)
                     result = result.Replace(needEn, $"分配{_pathCn[idx]}节点以解锁");
             }
+
+            // 替换 Path 名
+            for (int i = 0; i < _pathEn.Length; i++)
+                result = result.Replace(_pathEn[i], _pathCn[i]);
 
             // Returns the input unchanged when nothing matched, and TranslateClassLabel then falls
             // through to its direct-key step.
