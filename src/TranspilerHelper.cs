@@ -171,12 +171,10 @@ namespace IsekaiLeveling.ChineseSimplified
                 .Replace("→",              "→");
 
             // 替换 "Allocate X nodes" 部分
-            foreach (var path in _pathEn)
+            for (int i = 0; i < _pathEn.Length; i++)
             {
-                string needEn  = $"Allocate {path} nodes to unlock";
-                int idx = Array.IndexOf(_pathEn, path);
-                if (idx >= 0)
-                    result = result.Replace(needEn, $"分配{_pathCn[idx]}节点以解锁");
+                string needEn  = $"Allocate {_pathEn[i]} nodes to unlock";
+                result = result.Replace(needEn, $"分配{_pathCn[i]}节点以解锁");
             }
 
             // 替换 Path 名
