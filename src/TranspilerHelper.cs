@@ -167,8 +167,7 @@ namespace IsekaiLeveling.ChineseSimplified
                 .Replace("Melee Damage",   "近战伤害")
                 .Replace("Psychic Sensitivity", "灵能敏感度")
                 .Replace("Psyfocus",       "灵能专注")
-                .Replace("HP",             "生命值")
-                .Replace("→",              "→");
+                .Replace("HP",             "生命值");
 
             // 替换 "Allocate X nodes" 部分
             for (int i = 0; i < _pathEn.Length; i++)
