@@ -106,20 +106,20 @@ namespace IsekaiLeveling.ChineseSimplified
                 return quick;
 
             // 2. LanguageData 精确匹配（子类名）
-            string key1 = "Isekai_Class_" + text;
+            string classKey = "Isekai_Class_" + text;
             // A result equal to the key is treated as a missing entry; for example, text "Foo" is
             // looked up as "Isekai_Class_Foo".
-            string val1 = Translator.Translate(key1);
-            if (val1 != key1) return val1;
+            string classText = Translator.Translate(classKey);
+            if (classText != classKey) return classText;
 
             // 3. LanguageData 精确匹配（StatPanel 通用描述）
-            string key2 = "Isekai_StatPanel_" + text
+            string statPanelKey = "Isekai_StatPanel_" + text
                 .Replace(" ", "_").Replace("[", "").Replace("]", "")
                 .Replace("/", "_").Replace(".", "");
             // The key is normalized before lookup; for example, "Max HP [x] 1.5" becomes
             // "Max_HP_x_15", giving the key "Isekai_StatPanel_Max_HP_x_15".
-            string val2 = Translator.Translate(key2);
-            if (val2 != key2) return val2;
+            string statPanelText = Translator.Translate(statPanelKey);
+            if (statPanelText != statPanelKey) return statPanelText;
 
             // 4. 动态 gimmick 字符串翻译
             string gimmickResult = TryTranslateGimmickString(text);
